@@ -1,0 +1,89 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// A spawn point of EnemyManager. Each pattern spawns cycleCount rounds of five enemies, a round a
+/// second, and stops when play stops.
+/// </summary>
+public class CreateEnemy_Way : MonoBehaviour
+{
+    public bool isCreate;
+    public GameObject WarningObj;
+
+    // Gap between the enemies of an on-top row.
+    const float onTopDistance = 60f;
+
+    // Shows the warning for one second.
+    public void Warning()
+    {
+        StartCoroutine(E_Warning());
+    }
+
+    IEnumerator E_Warning()
+    {
+        WarningObj.SetActive(true);
+        yield return new WaitForSeconds(1f);
+        WarningObj.SetActive(false);
+    }
+
+    // Five side by side, distance apart.
+    public void CreateUnityEnemy(int cycleCount, float distance)
+    {
+        isCreate = true;
+        StartCoroutine(E_CreateEnemy(cycleCount, 0, distance, false));
+    }
+
+    // Five at this point, speed seconds apart.
+    public void CreateLineEnemy(int cycleCount, float speed)
+    {
+        isCreate = true;
+        StartCoroutine(E_CreateEnemy(cycleCount, speed, 0, false));
+    }
+
+    // Five side by side on the top edge, above this point.
+    public void CreateOnTopEnemy(int cycleCount)
+    {
+        isCreate = true;
+        StartCoroutine(E_CreateEnemy(cycleCount, 0, onTopDistance, true));
+    }
+
+    IEnumerator E_CreateEnemy(int cycleCount, float interval, float distance, bool onTop)
+    {
+        isCreate = true;
+        for (int cycle = 0; cycle < cycleCount; cycle++)
+        {
+            if (cycle > 0)
+            {
+                yield return new WaitForSeconds(1f);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                if (!Singleton<GameManager>.Instance.isPlay)
+                {
+                    isCreate = false;
+                    yield break;
+                }
+                GameObject Normal = Singleton<GameManager>.Instance.pool_bundle.GetEnemy();
+                Normal.transform.localScale = new Vector3(1f, 1f, 1f);
+                EnemyColor _mNormal = Normal.GetComponent<EnemyColor>();
+                _mNormal.hp = Singleton<GameManager>.Instance.Battle_Action.EnemyWaveHp(0);
+                _mNormal.isBoss = false;
+                Singleton<EnemyManager>.Instance._enemys.Add(_mNormal);
+
+                Normal.transform.position = this.transform.position;
+                Vector3 StartPos = Normal.transform.localPosition;
+                StartPos.x += (i - 2) * distance;
+                if (onTop)
+                {
+                    StartPos.y = Screen.height / 2;
+                }
+                Normal.transform.localPosition = StartPos;
+                if (interval > 0)
+                {
+                    yield return new WaitForSeconds(interval);
+                }
+            }
+        }
+        isCreate = false;
+    }
+}
