@@ -19,7 +19,7 @@ namespace UnityEngine
             foreach (var (from, to) in map.Where(p => p.Key is Component).ToList())
                 for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsNotSerialized)
+                        if (!f.IsDefined(typeof(NonSerializedAttribute)))
                             f.SetValue(to, Map(f.GetValue(from), map));
             return clone;
         }
