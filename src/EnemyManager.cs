@@ -55,9 +55,8 @@ public class EnemyManager : MonoBehaviour
         if ((Singleton<GameManager>.Instance.wave % 10) != 0)
         {
             int rnd = UnityEngine.Random.Range(0, _StartTrans.Length);
-            // _createIndexCount is never assigned in this class, so this loop runs zero times
-            // unless it is set from elsewhere.
-            for( int i = 0; i <_createIndexCount; i++)
+            // Shows _enemyCount warnings (10, set in Start), stepping from the rolled point.
+            for( int i = 0; i <_enemyCount; i++)
             {
                 // Index 4 is never reached from 3 (3 jumps to 5), and anything from 7 up wraps to
                 // 0, e.g. a roll of 6 warns 7 -> 0.
