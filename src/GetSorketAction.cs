@@ -51,8 +51,8 @@ public class GetSorketAction : MonoBehaviour {
 		_tp.ResetToBeginning ();
 		_tp.enabled = true;
 
-		// This fires after the same delay as the fade, so it runs as the fading begins.
-		Invoke ("Reset", _ta.delay);
+		// Hides the popup once the fade has run, so the next upgrade plays it again.
+		Invoke ("ActionOff", _ta.delay + _ta.duration);
 	}
 
 	public void ActionOff() {
