@@ -10,7 +10,6 @@ namespace UnityEngine
         public bool isTrigger;
 
         internal Vector2 Center => transform.position;
-        internal Vector2 Half(Vector2 size) => new Vector2(Math.Abs(size.x * transform.lossyScale.x) / 2, Math.Abs(size.y * transform.lossyScale.y) / 2);
 
         /// <summary>Circles and axis-aligned boxes, in world space.</summary>
         internal bool Overlaps(Collider2D other)
@@ -41,7 +40,7 @@ namespace UnityEngine
     {
         public Vector2 size = new Vector2(1, 1);
 
-        internal Vector2 WorldHalf => Half(size);
+        internal Vector2 WorldHalf => new Vector2(Math.Abs(size.x * transform.lossyScale.x) / 2, Math.Abs(size.y * transform.lossyScale.y) / 2);
     }
 
     public class Collision2D
