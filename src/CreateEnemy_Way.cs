@@ -63,21 +63,18 @@ public class CreateEnemy_Way : MonoBehaviour
                     isCreate = false;
                     yield break;
                 }
-                GameObject Normal = Singleton<GameManager>.Instance.pool_bundle.GetEnemy();
-                Normal.transform.localScale = new Vector3(1f, 1f, 1f);
-                EnemyColor _mNormal = Normal.GetComponent<EnemyColor>();
+                EnemyColor _mNormal = Singleton<EnemyManager>.Instance.CreateEnemyObject();
                 _mNormal.hp = Singleton<GameManager>.Instance.Battle_Action.EnemyWaveHp(0);
                 _mNormal.isBoss = false;
-                Singleton<EnemyManager>.Instance._enemys.Add(_mNormal);
 
-                Normal.transform.position = this.transform.position;
-                Vector3 StartPos = Normal.transform.localPosition;
+                _mNormal.transform.position = this.transform.position;
+                Vector3 StartPos = _mNormal.transform.localPosition;
                 StartPos.x += (i - 2) * distance;
                 if (onTop)
                 {
                     StartPos.y = Screen.height / 2;
                 }
-                Normal.transform.localPosition = StartPos;
+                _mNormal.transform.localPosition = StartPos;
                 if (interval > 0)
                 {
                     yield return new WaitForSeconds(interval);

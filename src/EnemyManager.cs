@@ -835,7 +835,7 @@ public class EnemyManager : MonoBehaviour
         }
         return _Trans;
     }
-    private EnemyColor CreateEnemyObject()
+    public EnemyColor CreateEnemyObject()
     {
         GameObject Normal = Singleton<GameManager>.Instance.pool_bundle.GetEnemy();
         Normal.transform.localScale = new Vector3(1f, 1f, 1f);
