@@ -14,6 +14,10 @@ public class EnemyColor : MonoBehaviour
     public void GetAttack(GameManager.BulletColor color, bool isOrizin, int levelCount)
     {
         hp -= Singleton<GameManager>.Instance.Battle_Action.GetDamage(color, levelCount);
+        if (isBoss)
+        {
+            Singleton<GameManager>.Instance._uiRoot.BossHpView(hp);
+        }
         if (hp <= 0)
         {
             Singleton<EnemyManager>.Instance.DestroyEnemy(this, true);

@@ -21,4 +21,12 @@ public class UIManager : MonoBehaviour
         bossBar.fillAmount = 1;
         bossHp_label.text = maxHp.ToString();
     }
+
+    // Shows the boss's hp after a hit; the bar hides once the hp is gone.
+    public void BossHpView(int hp)
+    {
+        bossBar.gameObject.SetActive(hp > 0);
+        bossBar.fillAmount = (float)hp / Singleton<EnemyManager>.Instance.BossMaxHp;
+        bossHp_label.text = hp.ToString();
+    }
 }

@@ -103,7 +103,11 @@ public class WaveTests
 
         scene.Run(10f);
         Assert.True(scene.Enemies._enemys.Count > 1);
+        boss.GetAttack(C.red, true, 0);
+        Assert.True(boss.hp < 6160 && ui.bossBar.fillAmount < 1);
+        Assert.Equal(boss.hp.ToString(), ui.bossHp_label.text);
         Kill(boss);
+        Assert.False(ui.bossBar.gameObject.activeSelf);
         Assert.Empty(scene.Enemies._enemys);
         Assert.False(boss.gameObject.activeSelf);
         Assert.Equal((false, 11), (scene.Game.isPlay, scene.Game.wave));
