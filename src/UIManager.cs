@@ -15,14 +15,13 @@ public class UIManager : MonoBehaviour
         bossBanner.SetActive(isShow);
     }
 
+    // Called once BossMaxHp is set, so the bar starts full.
     public void BossProgressBar(int maxHp)
     {
-        bossBar.gameObject.SetActive(true);
-        bossBar.fillAmount = 1;
-        bossHp_label.text = maxHp.ToString();
+        BossHpView(maxHp);
     }
 
-    // Shows the boss's hp after a hit; the bar hides once the hp is gone.
+    // Shows the boss's hp; the bar hides once the hp is gone.
     public void BossHpView(int hp)
     {
         bossBar.gameObject.SetActive(hp > 0);
