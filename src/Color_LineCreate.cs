@@ -166,7 +166,7 @@ public class Color_LineCreate : MonoBehaviour
                 yield return null;
             }
             // Checked again because slots may have died or been dragged while the plain line
-            // drained.
+            // drained; if so, the check starts over.
             if (PlayerslotCheck())
             {
                 StartCoroutine(E_PlayLineCreateColor());
@@ -174,6 +174,7 @@ public class Color_LineCreate : MonoBehaviour
             else
             {
                 UnNormalLine.gameObject.SetActive(false);
+                StartCoroutine(E_UnPlayLineCheck());
             }
         }
         yield break;
@@ -295,7 +296,8 @@ public class Color_LineCreate : MonoBehaviour
             }
             yield return null;
         }
-        if (Singleton<GameManager>.Instance.isPlay)
+        // The pair broke up: during play, or after play stopped but before the line had drained.
+        if (Singleton<GameManager>.Instance.isPlay || !PlayerslotCheck())
         {
             CircleObj.SetActive(false);
             AllDeadColor();
@@ -550,8 +552,8 @@ public class Color_LineCreate : MonoBehaviour
     }
 
     /// <summary>
-    /// Drives the plain line: on drain it instead grows while sameColor is set, so it only reports
-    /// 0 once the colours differ.
+    /// Drives the plain line: on drain it instead grows while sameColor is set, which keeps it
+    /// filled, and reports 0 at once.
     /// </summary>
     public int UnPlayLineNormalCreate(int type)
     {
@@ -582,6 +584,7 @@ public class Color_LineCreate : MonoBehaviour
             else
             {
                 UnNormalLine.fillAmount += Time.deltaTime * Singleton<GameManager>.Instance.GameSpeed;
+                _returnInt = 0;
             }
         }
         else

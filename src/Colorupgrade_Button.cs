@@ -93,19 +93,19 @@ public class ColorUpgrade_Button : MonoBehaviour {
 
 	public void UpgradePackBuyPriceUp () {
 		int money = 100;
-		// Every pass sees the same level. Levels 1–10 add 10 five times, so the price is 150.
-		// Levels 11 and up replace it with the tier value. Level 0 or below keeps 100.
+		// Every pass sees the same level and adds its tier value, so levels 1–10 give 150, 11–20
+		// give 250, 21–50 give 350 and 51 and up give 600. Level 0 or below keeps 100.
 		for (int i = 0; i < 5; i ++) {
 			if (Singleton<GameManager>.Instance.PM.Get_Level (myColor) >= 51) {
-				money = 100;
+				money += 100;
 			} else if (Singleton<GameManager>.Instance.PM.Get_Level (myColor) >= 41) {
-				money = 50;
+				money += 50;
 			} else if (Singleton<GameManager>.Instance.PM.Get_Level (myColor) >= 31) {
-				money = 50;
+				money += 50;
 			} else if (Singleton<GameManager>.Instance.PM.Get_Level (myColor) >= 21) {
-				money = 50;
+				money += 50;
 			} else if (Singleton<GameManager>.Instance.PM.Get_Level (myColor) >= 11) {
-				money = 30;
+				money += 30;
 			} else if (Singleton<GameManager>.Instance.PM.Get_Level (myColor) >= 1) {
 				money += 10;
 			}

@@ -21,10 +21,10 @@ public class DrawLineRenderer : MonoBehaviour
     
     void Update()
     {
-        if (counter < dist)
+        if (counter < 1)
         {
             // Counter climbs 0.1/lineDrawSpeed per frame, and Lerp clamps at 1, so the drawn
-            // length stops at dist when counter reaches 1, even if dist is greater than 1.
+            // length stops at dist when counter reaches 1, whatever dist is.
             counter += .1f / lineDrawSpeed;
             
             float x = Mathf.Lerp(0f, dist, counter);

@@ -143,8 +143,8 @@ public class EnemyManager : MonoBehaviour
     //cycle counter
     private int GetCycleCount()
     {
-        // Cycle counts mirror GetEnemyCount by wave % 5, e.g. wave 7 -> 10 and wave 19 -> 4; boss
-        // waves keep 1.
+        // Cycle counts mirror GetEnemyCount by wave % 5 and wave % 10, e.g. wave 7 -> 10 and
+        // wave 19 -> 12; boss waves keep 1.
         int cycleCount = 1;
         int pattern = (Singleton<GameManager>.Instance.wave % 5);
 
@@ -161,6 +161,8 @@ public class EnemyManager : MonoBehaviour
         }
         else 
         {
+            pattern = (Singleton<GameManager>.Instance.wave % 10);
+
             if (pattern <= 2)
             {
                 cycleCount = 4;

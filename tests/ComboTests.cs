@@ -88,8 +88,10 @@ public class ComboTests
         Assert.Empty(scene.Line.mySoldier);
     }
 
-    [Fact]
-    public void TheEndOfPlayFreesTheSoldiersAndTheIdleCheckStartsAgain()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheEndOfPlayFreesTheSoldiersAndTheIdleCheckStartsAgain(bool dragWhileDraining)
     {
         BattleScene scene = FirstSoldier();
         SoldierColor soldier = scene.Line.mySoldier[0];
@@ -98,11 +100,43 @@ public class ComboTests
         Assert.False(soldier.gameObject.activeSelf);
         Assert.Empty(scene.Line.mySoldier);
 
+        scene.Players[1].DragTarget = dragWhileDraining;
         scene.Run(1f);
         Assert.True(scene.Line.LineUpSprite.fillAmount <= 0);
+        scene.Players[1].DragTarget = false;
         scene.Run(3f);
         Assert.True(scene.Line.LineUpSprite.fillAmount >= 1);
         Assert.True(scene.Line.UnNormalLine.fillAmount >= 1);
+    }
+
+    [Fact]
+    public void ASlotDraggedWhileThePlainLineDrainsAtPlayStartLeavesTheLinkAlive()
+    {
+        BattleScene scene = Helpers.Ready();
+        scene.Run(3f);
+        scene.Game.isPlay = true;
+        scene.Run(1.5f);
+        scene.Players[1].DragTarget = true;
+        scene.Run(1f);
+        scene.Players[1].DragTarget = false;
+        scene.Game.isPlay = false;
+        scene.Run(3f);
+        Assert.True(scene.Line.LineUpSprite.fillAmount >= 1);
+    }
+
+    [Fact]
+    public void ASameColourPairSpawnsNothingAndTheIdleCheckResumesAfterPlay()
+    {
+        BattleScene scene = Helpers.Ready(false, C.red, C.red);
+        scene.Run(3f);
+        scene.Game.isPlay = true;
+        scene.Run(10f);
+        Assert.Empty(scene.Line.mySoldier);
+
+        scene.Game.isPlay = false;
+        scene.Players[1].myColor = C.yellow;
+        scene.Run(3f);
+        Assert.Equal(Color.yellow, scene.Line.LineDownSprite.color);
     }
 
     [Fact]

@@ -142,7 +142,7 @@ public class PanelTests
         Assert.Equal(("Lv.3", "1,500", "76", "7.0"), (button.Lv.text, button.needCoin.text, button.powerLabel.text, button.timeLabel.text));
         Assert.Equal(Color.red, button.name.color);
 
-        foreach (var (level, price) in new[] { (5, 150), (15, 30), (55, 100), (0, 100) })
+        foreach (var (level, price) in new[] { (5, 150), (15, 250), (55, 600), (0, 100) })
         {
             scene.Game.PM.red_lv = level;
             button.UpgradePackBuyPriceUp();
@@ -207,8 +207,10 @@ public class PanelTests
         }
     }
 
-    [Fact]
-    public void DrawLineRendererGrowsTowardTheDestination()
+    [Theory]
+    [InlineData(4f, 2.5f)]
+    [InlineData(1.5f, 1.25f)]
+    public void DrawLineRendererGrowsTowardTheDestination(float end, float halfway)
     {
         EngineHost.Clear();
         var obj = new GameObject("Line");
@@ -217,15 +219,15 @@ public class PanelTests
         draw.origin = new GameObject("Origin").transform;
         draw.origin.position = new Vector3(1, 1);
         draw.destination = new GameObject("Destination").transform;
-        draw.destination.position = new Vector3(1, 4);
+        draw.destination.position = new Vector3(1, end);
 
         for (int i = 0; i < 30; i++)
             EngineHost.Step(BattleScene.FrameTime);
         Assert.Equal(new Vector3(1, 1), line.positions[0]);
-        Assert.Equal(new Vector3(1, 2.5f), line.positions[1]);
+        Assert.Equal(new Vector3(1, halfway), line.positions[1]);
         for (int i = 0; i < 60; i++)
             EngineHost.Step(BattleScene.FrameTime);
-        Assert.Equal(new Vector3(1, 4), line.positions[1]);
+        Assert.Equal(new Vector3(1, end), line.positions[1]);
     }
 
     [Fact]

@@ -43,15 +43,16 @@ public class WaveTests
         Assert.Equal(2, game.wave);
     }
 
-    // Seeds 1, 3 and 0 roll the unit, line and on-top patterns.
+    // Seeds 1, 3 and 0 roll the unit, line and on-top patterns; wave 7 runs 10 cycles.
     [Theory]
-    [InlineData(1)]
-    [InlineData(3)]
-    [InlineData(0)]
-    public void SpawnPointWavesClearAfterCyclesTimes15Kills(int seed)
+    [InlineData(1, 2, 60)]
+    [InlineData(3, 2, 60)]
+    [InlineData(0, 2, 60)]
+    [InlineData(1, 7, 150)]
+    public void SpawnPointWavesClearAfterCyclesTimes15Kills(int seed, int wave, int total)
     {
         BattleScene scene = Helpers.Ready(true);
-        int wave = scene.Game.wave = 2, total = 60;
+        scene.Game.wave = wave;
         Random.InitState(seed);
         scene.Enemies.GameStart();
         int kills = 0;
