@@ -29,21 +29,18 @@ public class CreateEnemy_Way : MonoBehaviour
     // Five side by side, distance apart.
     public void CreateUnityEnemy(int cycleCount, float distance)
     {
-        isCreate = true;
         StartCoroutine(E_CreateEnemy(cycleCount, 0, distance, false));
     }
 
     // Five at this point, speed seconds apart.
     public void CreateLineEnemy(int cycleCount, float speed)
     {
-        isCreate = true;
         StartCoroutine(E_CreateEnemy(cycleCount, speed, 0, false));
     }
 
     // Five side by side on the top edge, above this point.
     public void CreateOnTopEnemy(int cycleCount)
     {
-        isCreate = true;
         StartCoroutine(E_CreateEnemy(cycleCount, 0, onTopDistance, true));
     }
 
