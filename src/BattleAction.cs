@@ -26,22 +26,22 @@ public class BattleAction : MonoBehaviour {
 	/// </summary>
 	public int GetDamage(GameManager.BulletColor color, int levelCount) {
 		int colorSum = 0;
-		int a = 3;
-		int b = 1;
-		int c = 2;
-		int d = 3;
+		int redStep = 3;
+		int yellowStep = 1;
+		int greenStep = 2;
+		int blueStep = 3;
 		switch(color) {
 		case GameManager.BulletColor.red:
-			colorSum += 70 - a + Singleton<GameManager>.Instance.PM.red_lv * a;
+			colorSum += 70 - redStep + Singleton<GameManager>.Instance.PM.red_lv * redStep;
 			break;
 		case GameManager.BulletColor.yellow:
-			colorSum += 20 - b + Singleton<GameManager>.Instance.PM.yellow_lv * b;
+			colorSum += 20 - yellowStep + Singleton<GameManager>.Instance.PM.yellow_lv * yellowStep;
 			break;
 		case GameManager.BulletColor.green:
-			colorSum += 50 - c + Singleton<GameManager>.Instance.PM.green_lv * c;
+			colorSum += 50 - greenStep + Singleton<GameManager>.Instance.PM.green_lv * greenStep;
 			break;
 		case GameManager.BulletColor.blue:
-			colorSum += 30 - d + Singleton<GameManager>.Instance.PM.blue_lv * d;
+			colorSum += 30 - blueStep + Singleton<GameManager>.Instance.PM.blue_lv * blueStep;
 			break;
 		}
 
@@ -62,26 +62,26 @@ public class BattleAction : MonoBehaviour {
 		float colorSum = 0f;
 		float cut = 0f;
 
-		float aa = 7f;
-		float ab = 1f;
-		float ac = 4f;
-		float ad = 4f;
+		float redCoolTime = 7f;
+		float yellowCoolTime = 1f;
+		float greenCoolTime = 4f;
+		float blueCoolTime = 4f;
 		switch (color) {
 		case GameManager.BulletColor.red:
 			cut = Singleton<GameManager>.Instance.PM.red_lv / 2 * 0.01f;
-			colorSum += aa - cut;
+			colorSum += redCoolTime - cut;
 			break;
 		case GameManager.BulletColor.yellow:
 			cut = Singleton<GameManager>.Instance.PM.yellow_lv / 2 * 0.01f;
-			colorSum += ab - (cut + 0.01f);
+			colorSum += yellowCoolTime - (cut + 0.01f);
 			break;
 		case GameManager.BulletColor.green:
 			cut = Singleton<GameManager>.Instance.PM.green_lv / 2 * 0.01f;
-			colorSum += ac - (cut);
+			colorSum += greenCoolTime - (cut);
 			break;
 		case GameManager.BulletColor.blue:
 			cut = Singleton<GameManager>.Instance.PM.blue_lv / 2 * 0.01f;
-			colorSum += ad - (cut);
+			colorSum += blueCoolTime - (cut);
 			break;
 		}
 		return colorSum;
@@ -201,8 +201,7 @@ public class BattleAction : MonoBehaviour {
 		// Atan2 measures from +x. Adding 270 degrees turns the object's local up axis toward the
 		// target.
 		float rotateDegree = Mathf.Atan2(dy, dx) * 180 / Mathf.PI;
-		Quaternion _Angle = Quaternion.Euler(0f, 0f, rotateDegree + 270f);
-		return _Angle;
+		return Quaternion.Euler(0f, 0f, rotateDegree + 270f);
 	}
 
 	/// <summary>
@@ -326,8 +325,7 @@ public class BattleAction : MonoBehaviour {
 	/// <returns>The enemy count.</returns>
 	public int WaveEnemyCount() {
 		// Two enemies per wave, capped at 300 from wave 150 on.
-		int count = 0;
-		count = Singleton<GameManager>.Instance.wave * 2;
+		int count = Singleton<GameManager>.Instance.wave * 2;
 		if (count > 300) {
 			count = 300;
 		}
@@ -340,21 +338,21 @@ public class BattleAction : MonoBehaviour {
 	/// <returns>The target dir.</returns>
 	/// <param name="dir">Dir.</param>
 	public Vector3 GetTargetDir(Vector3 dir) {
-		Vector3 id = (Vector3)Vector2.zero;
+		Vector3 targetDir = Vector3.zero;
 		float range = 3f;
 		float addX = Random.Range (-range, range);
 
 		int choice = Random.Range (0, 4);
 		if (choice == 0)
-			id = new Vector3 (addX, 1f);
+			targetDir = new Vector3 (addX, 1f);
 		else if (choice == 1)
-			id = new Vector3 (1f, addX);
+			targetDir = new Vector3 (1f, addX);
 		else if (choice == 2)
-			id = new Vector3 (addX, -1f);
+			targetDir = new Vector3 (addX, -1f);
 		else if (choice == 3)
-			id = new Vector3 (-1f, addX);
+			targetDir = new Vector3 (-1f, addX);
 
-		id = Vector3.up;
-		return id;
+		targetDir = Vector3.up;
+		return targetDir;
 	}
 }
