@@ -27,8 +27,7 @@ public class Blue_Ice : Skill {
     {
         range = 30;
         this.levelCount = levelCount;
-        float _skillUP = 0;
-        _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.blue) * 0.3f;
+        float _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.blue) * 0.3f;
         // Radius grows by 0.15 per blue level, e.g. level 20 gives 30 + 3 = 33, a sprite 129 wide
         // by 99 high.
         range = range + (_skillUP/2);

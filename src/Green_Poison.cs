@@ -30,10 +30,9 @@ public class Green_Poison : Skill {
     {
         range = 30;
         this.levelCount = levelCount;
-        float _skillUP = 0;
         // Size grows by 0.2 per green level; e.g. level 50 gives 40, a 80 px effect sprite and a
         // 70 px zone.
-        _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.green) * 0.2f;
+        float _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.green) * 0.2f;
         range = range + _skillUP;
         int SkillSize = (int)range;
         _2dsprite.width = SkillSize + 40;

@@ -9,7 +9,7 @@ public class Red_Explosion : Skill {
     CircleCollider2D _col;
     TweenScale _Ts;
     public UI2DSprite _sprite;
-    float Defalut_Range = 1.2f;
+    float Default_Range = 1.2f;
 	void Awake ()
     {
         _col = GetComponent<CircleCollider2D>();
@@ -27,9 +27,8 @@ public class Red_Explosion : Skill {
     {
         range = 30;
         this.levelCount = levelCount;
-        float _skillUP = 0;
         // Radius grows by 0.8 per red level; e.g. level 10 gives 38 and a 114 px sprite.
-        _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.red) * 0.8f;
+        float _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.red) * 0.8f;
         range = range + _skillUP;
         _col.radius = range;
         int SkillSize = (int)range * 3;
@@ -38,17 +37,17 @@ public class Red_Explosion : Skill {
         isOrizin = true;
     }
 
-    public override void SKillServe(int _gridCounr)
+    public override void SKillServe(int _gridCount)
     {
         // Served variant: radius 5 plus 2 per grid, e.g. 3 grids give 11 and a 33 px sprite.
         range = 5;
-        range += _gridCounr * 2;
+        range += _gridCount * 2;
         _col.radius = range;
         int SkillSize = (int)range * 3;
         _sprite.width = SkillSize;
         _sprite.height = SkillSize;
         isOrizin = false;
-        gridCount = _gridCounr;
+        gridCount = _gridCount;
     }
     
 

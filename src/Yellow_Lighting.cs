@@ -23,8 +23,7 @@ public class Yellow_Lighting : Skill {
     public override void SKillAbility(int gridCount)
     {
         range = 70;
-        float _skillUP = 0;
-        _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.yellow) *0.5f;
+        float _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.yellow) *0.5f;
         if(_skillUP > 30)
         {
             _skillUP = 30;
