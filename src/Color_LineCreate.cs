@@ -107,7 +107,6 @@ public class Color_LineCreate : MonoBehaviour
     /// </summary>
     IEnumerator E_UnPlayLineCheck()
     {
-        bool ColorLineSetting = false;
         CircleObj.SetActive(false);
         while (UnPlayLineNormalCreate(1) != 1)
         {
@@ -323,9 +322,9 @@ public class Color_LineCreate : MonoBehaviour
         _sprite.width = 50;
         _sprite.height = 50;
 
-        // Change ColorSolider
+        // Colour soldier
         Vector3 ranVec;
-        GameObject _colorSlider = Singleton<GameManager>.Instance.pool_bundle.GetSoliderColor();
+        GameObject _colorSoldier = Singleton<GameManager>.Instance.pool_bundle.GetSoliderColor();
         // Random offset of ±0.05 is computed, but the soldier is placed at this link's exact
         // position.
         float randomX = Random.Range(this.transform.position.x - 0.05f, this.transform.position.x + 0.05f);
@@ -333,20 +332,14 @@ public class Color_LineCreate : MonoBehaviour
 
         ranVec = new Vector3(randomX, randomY, 0);
 
-        _colorSlider.transform.position = this.transform.position;
-        _colorSlider.transform.localScale = new Vector3(1, 1, 1);
+        _colorSoldier.transform.position = this.transform.position;
+        _colorSoldier.transform.localScale = new Vector3(1, 1, 1);
 
-        SoldierColor _soldier = _colorSlider.GetComponent<SoldierColor>();
+        SoldierColor _soldier = _colorSoldier.GetComponent<SoldierColor>();
 
-        int red = 0;
-        int yellow = 0;
-        int blue = 0;
-        int green = 0;
-
-        
         // Count per colour in order red, yellow, blue, green; the order differs from the switch
         // below, so keep the indexes as they are.
-        int[] cashColor = new int[4] { 0, 0, 0, 0 };
+        int[] colorCounts = new int[4] { 0, 0, 0, 0 };
 
         for (int i = 0; i < ClosePlayerSlot.Count; i++)
         {
@@ -355,26 +348,22 @@ public class Color_LineCreate : MonoBehaviour
                 switch (ClosePlayerSlot[i].GetPlayer().myColor)
                 {
                     case GameManager.BulletColor.red:
-                        red++;
-                        cashColor[0]++;
+                        colorCounts[0]++;
                         break;
                     case GameManager.BulletColor.yellow:
-                        yellow++;
-                        cashColor[1]++;
+                        colorCounts[1]++;
                         break;
                     case GameManager.BulletColor.green:
-                        green++;
-                        cashColor[3]++;
+                        colorCounts[3]++;
                         break;
                     case GameManager.BulletColor.blue:
-                        blue++;
-                        cashColor[2]++;
+                        colorCounts[2]++;
                         break;
                 }
             }
         }
         _soldier.color_Line = this;
-        _soldier.SetColor(_DoubleColor, cashColor);
+        _soldier.SetColor(_DoubleColor, colorCounts);
         mySoldier.Add(_soldier);
     }
 
@@ -384,7 +373,7 @@ public class Color_LineCreate : MonoBehaviour
     /// </summary>
     bool PlayerslotCheck()
     {
-        bool _bool = false;
+        bool usable = false;
 
         int ActiveSlotCount = 0;
         for (int i = 0; i < ClosePlayerSlot.Count; i++)
@@ -398,19 +387,19 @@ public class Color_LineCreate : MonoBehaviour
             }
             catch
             {
-                _bool = false;
+                usable = false;
             }
 
         }
 
         if(2 <= ActiveSlotCount)
         {
-            _bool = true;
-            return _bool;
+            usable = true;
+            return usable;
         }
         else
         {
-            return _bool;
+            return usable;
         }
 
 
@@ -501,7 +490,7 @@ public class Color_LineCreate : MonoBehaviour
                     LineDownSprite.color = _downColor;
                     // Called for its effect on the grade display and on sameColor; the result is
                     // not used.
-                    int doubleActive = DoubleDamageSetting(ClosePlayerSlot);
+                    DoubleDamageSetting(ClosePlayerSlot);
                 }
             }
 
@@ -615,7 +604,7 @@ public class Color_LineCreate : MonoBehaviour
         {
             if (LineUpSprite.fillAmount >= 1)
             {
-                int doubleActive = DoubleDamageSetting(ClosePlayerSlot);
+                DoubleDamageSetting(ClosePlayerSlot);
             }
         }
     }
@@ -638,18 +627,18 @@ public class Color_LineCreate : MonoBehaviour
                     {
                         if(ClosePlayerSlot[0].transform.position.y < ClosePlayerSlot[1].transform.position.y)
                         {
-                            PlayerSlot _cash = ClosePlayerSlot[1];
+                            PlayerSlot _swap = ClosePlayerSlot[1];
                             ClosePlayerSlot[1] = ClosePlayerSlot[0];
-                            ClosePlayerSlot[0] = _cash;
+                            ClosePlayerSlot[0] = _swap;
                         }
                     }
                     else
                     {
                         if (ClosePlayerSlot[0].transform.position.x < ClosePlayerSlot[1].transform.position.x)
                         {
-                            PlayerSlot _cash = ClosePlayerSlot[1];
+                            PlayerSlot _swap = ClosePlayerSlot[1];
                             ClosePlayerSlot[1] = ClosePlayerSlot[0];
-                            ClosePlayerSlot[0] = _cash;
+                            ClosePlayerSlot[0] = _swap;
                         }
                     }
                     _box.enabled = false;
