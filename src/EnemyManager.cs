@@ -268,7 +268,7 @@ public class EnemyManager : MonoBehaviour
                 Singleton<GameManager>.Instance._uiRoot.BossEffect(false);
                 if (Singleton<GameManager>.Instance.isPlay)
                 {
-                    BossEnemeyCreate();
+                    BossEnemyCreate();
                     float rateTime = 0;
                     float maxRateTime = 5;
                     int bossEnemyCount = 0;
@@ -332,8 +332,6 @@ public class EnemyManager : MonoBehaviour
         //입력 카운트 표시
         if (wavePattern != 8)
         {
-            float createtime = 0;
-            int castParttern = 0;
             _totalCount = 0;
             if(wavePattern == 1)
             {
@@ -354,7 +352,7 @@ public class EnemyManager : MonoBehaviour
         isCreate = false;
     }
 
-    private void BossEnemeyCreate()
+    private void BossEnemyCreate()
     {
 
         BossMaxHp = 0;
@@ -376,32 +374,26 @@ public class EnemyManager : MonoBehaviour
         int randomW = UnityEngine.Random.Range(0, 2);
         if (randomW == 0)
         {
-            int posTemp = 0;
             //x side
             if (randomPosX >= 0)
             {
-                posTemp = (halfWidth - randomPosX);
-                randomPosX += posTemp;
+                randomPosX = halfWidth;
             }
             else
             {
-                posTemp = (-halfWidth - randomPosX);
-                randomPosX += posTemp;
+                randomPosX = -halfWidth;
             }
         }
         else
         {
-            int posTemp = 0;
             //y side
             if (randomPosY >= 0)
             {
-                posTemp = (halfHeight - randomPosY);
-                randomPosY += posTemp;
+                randomPosY = halfHeight;
             }
             else
             {
-                posTemp = (-halfHeight - randomPosY);
-                randomPosY += posTemp;
+                randomPosY = -halfHeight;
             }
         }
 
@@ -418,21 +410,18 @@ public class EnemyManager : MonoBehaviour
     IEnumerator E_NormalWave(int enemycount)
     {
         isCreate = true;
-        int randomPosX = 0;
-        int randomPosY = 0;
         // Enemies are placed in a row stepping 100 units from -100, e.g. 3 enemies land at -100, 0
         // and 100.
-        randomPosX = -100;
-        int count = enemycount;
-        for (int i = 0; i < count; i++)
+        int posX = -100;
+        for (int i = 0; i < enemycount; i++)
         {
             EnemyColor _mNormal = CreateEnemyObject();
             _mNormal.hp = Singleton<GameManager>.Instance.Battle_Action.EnemyWaveHp(1);
             _mNormal.isBoss = false;
             _mNormal.type = 3;
-            Vector3 StartPos = new Vector3((float)randomPosX, 600, 0);
+            Vector3 StartPos = new Vector3(posX, 600, 0);
             _mNormal.transform.localPosition = StartPos;
-            randomPosX += 100;
+            posX += 100;
             if (!Singleton<GameManager>.Instance.isPlay)
             {
                 break;
@@ -473,9 +462,9 @@ public class EnemyManager : MonoBehaviour
             {
                 _mNormal.transform.position = BossTrans.position;
                 GameObject DoubleUnit = Singleton<GameManager>.Instance.pool_bundle.Get_DoubleUnit();
-                UI2DSprite _p_d_s = DoubleUnit.GetComponent<UI2DSprite>();
-                _p_d_s.width = 150;
-                _p_d_s.height = 150;
+                UI2DSprite _sprite = DoubleUnit.GetComponent<UI2DSprite>();
+                _sprite.width = 150;
+                _sprite.height = 150;
                 DoubleUnit.transform.position = BossTrans.position;
                 DoubleUnit.transform.localScale = new Vector3(1f, 1f, 1f) ;
             }else{
@@ -664,8 +653,6 @@ public class EnemyManager : MonoBehaviour
     //기본형 공격
     public Transform StraightAttack(Transform StartTrans)
     {
-        Transform tar_trans = StartTrans;
-
         Transform target_trans = null;
 
         // Only enemies within 10 world units count. With no StartTrans, or no enemy in range, the
@@ -682,9 +669,9 @@ public class EnemyManager : MonoBehaviour
             foreach (EnemyColor _Enemy in _enemys)
             {
                 // Skips the enemy that is doing the searching so it never targets itself.
-                if (_Enemy.transform != tar_trans)
+                if (_Enemy.transform != StartTrans)
                 {
-                    tempDist = Vector2.Distance(tar_trans.transform.position, _Enemy.transform.position);
+                    tempDist = Vector2.Distance(StartTrans.position, _Enemy.transform.position);
                     if (tempDist < ShortDist)
                     {
                         ShortDist = tempDist;
