@@ -18,7 +18,7 @@ public class ChoiseColor : MonoBehaviour {
 
 	void Awake() {
 		_sprite = GetComponent<UISprite> ();
-		_col = (BoxCollider)GetComponent<BoxCollider> ();
+		_col = GetComponent<BoxCollider> ();
 		_ts = GetComponent<TweenScale> ();
 	}
 
@@ -117,9 +117,9 @@ public class ColorGrid : MonoBehaviour {
 
 		// Keeps the picker's local z at -0.5 or lower.
 		if (transform.localPosition.z > -0.5f) {
-			Vector3 s = transform.localPosition;
-			s.z = -0.5f;
-			transform.localPosition = s;
+			Vector3 pos = transform.localPosition;
+			pos.z = -0.5f;
+			transform.localPosition = pos;
 		}
 
 		// When the player cannot afford a create, the button shakes and its blind blocks it.

@@ -86,9 +86,7 @@ public class ColorUpgrade_Button : MonoBehaviour {
 	public int _buyPrice = 10;
 
 	public void buyPriceUp () {
-		int money = 0;
-		money = 100;
-		_buyPrice += money;
+		_buyPrice += 100;
 	}
 
 	public void UpgradePackBuyPriceUp () {

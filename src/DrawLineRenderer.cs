@@ -30,8 +30,8 @@ public class DrawLineRenderer : MonoBehaviour
             float x = Mathf.Lerp(0f, dist, counter);
             Vector3 from = origin.position;
             Vector3 to = destination.position;
-            Vector3 aa = x * Vector3.Normalize(to - from) + from;
-            lineRenderer.SetPosition(1, aa );
+            Vector3 lineEnd = x * Vector3.Normalize(to - from) + from;
+            lineRenderer.SetPosition(1, lineEnd );
         }
     }
 }

@@ -30,7 +30,7 @@ public class T_ObjPool : MonoBehaviour
 
         for (int i = 0; i < poolNum; i++)
         {
-            GameObject Obj = (GameObject)Instantiate(this.srcObj, Vector3.zero, Quaternion.identity);
+            GameObject Obj = Instantiate(this.srcObj, Vector3.zero, Quaternion.identity);
             Obj.SetActive(false);
             // Parenting under the pool keeps the instances together, and this transform was reset
             // in Awake.
