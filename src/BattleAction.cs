@@ -281,7 +281,7 @@ public class BattleAction : MonoBehaviour {
 		// The sound plays only while effects are enabled.
 		if (Singleton<GameManager>.Instance.SoundManager.isEffect) {
 			var _AniSrc = Obj.GetComponent<AudioSource> ();
-			Singleton<GameManager>.Instance.SoundManager.EffefctSound (_AniSrc, Singleton<GameManager>.Instance.SoundManager.Yellow, 0.6f);
+			Singleton<GameManager>.Instance.SoundManager.EffectSound (_AniSrc, Singleton<GameManager>.Instance.SoundManager.Yellow, 0.6f);
 		}
 	}
 

@@ -18,7 +18,7 @@ public class Blue_Ice : Skill {
     {
         
         _col.enabled = true;
-        Singleton<GameManager>.Instance.SoundManager.EffefctSound(_audioSource, Singleton<GameManager>.Instance.SoundManager.Blue, 0.6f);
+        Singleton<GameManager>.Instance.SoundManager.EffectSound(_audioSource, Singleton<GameManager>.Instance.SoundManager.Blue, 0.6f);
         StartCoroutine(E_ColSize());
     }
 

@@ -290,7 +290,7 @@ public class Color_LineCreate : MonoBehaviour
                     CreateChildColor(DoubleColor);
                   
                     rateTime = 0;
-                    Singleton<GameManager>.Instance.SoundManager.EffefctSound(_audiosource, Singleton<GameManager>.Instance.SoundManager.doubleUnit, 0.4f);
+                    Singleton<GameManager>.Instance.SoundManager.EffectSound(_audiosource, Singleton<GameManager>.Instance.SoundManager.doubleUnit, 0.4f);
                 }
             }
             yield return null;
@@ -324,7 +324,7 @@ public class Color_LineCreate : MonoBehaviour
 
         // Colour soldier
         Vector3 ranVec;
-        GameObject _colorSoldier = Singleton<GameManager>.Instance.pool_bundle.GetSoliderColor();
+        GameObject _colorSoldier = Singleton<GameManager>.Instance.pool_bundle.GetSoldierColor();
         // Random offset of ±0.05 is computed, but the soldier is placed at this link's exact
         // position.
         float randomX = Random.Range(this.transform.position.x - 0.05f, this.transform.position.x + 0.05f);

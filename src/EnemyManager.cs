@@ -18,7 +18,7 @@ public class EnemyManager : MonoBehaviour
     private int _enemyCount;
     private float _loadingTime;
     private float _CreateTime;
-    private bool doubleParttern;
+    private bool doublePattern;
     private int _createIndexCount;
     private int _enemyCreateCount;
     private int _totalCount;
@@ -32,7 +32,7 @@ public class EnemyManager : MonoBehaviour
         // Spawn points are collected in hierarchy order, so the indices used by the pattern
         // coroutines depend on child order.
         _StartTrans = GetComponentsInChildren<CreateEnemy_Way>();
-        doubleParttern = false;
+        doublePattern = false;
     }
     private void Start()
     {

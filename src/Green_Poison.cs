@@ -22,7 +22,7 @@ public class Green_Poison : Skill {
         StopAllCoroutines();
         _anim.frameIndex = 0;
         _anim.gameObject.SetActive(true);
-        Singleton<GameManager>.Instance.SoundManager.EffefctSound(_audioSource, Singleton<GameManager>.Instance.SoundManager.Green, 0.6f);
+        Singleton<GameManager>.Instance.SoundManager.EffectSound(_audioSource, Singleton<GameManager>.Instance.SoundManager.Green, 0.6f);
         StartCoroutine(E_ColSize());
     }
 

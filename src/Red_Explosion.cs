@@ -18,7 +18,7 @@ public class Red_Explosion : Skill {
     {
         
         _col.enabled = true;
-        Singleton<GameManager>.Instance.SoundManager.EffefctSound(_audioSource, Singleton<GameManager>.Instance.SoundManager.Red, 1f);
+        Singleton<GameManager>.Instance.SoundManager.EffectSound(_audioSource, Singleton<GameManager>.Instance.SoundManager.Red, 1f);
         StartCoroutine(E_ColSize());
     }
     

@@ -21,7 +21,7 @@ public class SoundManager : MonoBehaviour
         _audioSource = GetComponent<AudioSource>();
     }
 
-    public void EffefctSound(AudioSource source, AudioClip clip, float volume)
+    public void EffectSound(AudioSource source, AudioClip clip, float volume)
     {
         if (isEffect)
         {
@@ -31,6 +31,6 @@ public class SoundManager : MonoBehaviour
 
     public void Play(AudioClip clip, float volume)
     {
-        EffefctSound(_audioSource, clip, volume);
+        EffectSound(_audioSource, clip, volume);
     }
 }

@@ -20,7 +20,7 @@ public class T_GameManager : MonoBehaviour
         }
     }
 
-    public GameObject GetSoliderColor()
+    public GameObject GetSoldierColor()
     {
         // objpool is only a scratch field; every getter overwrites it.
         objpool = T_ObjPoolManager.Instance.GetPool(PoolList[1].srcName);
@@ -105,7 +105,7 @@ public class T_GameManager : MonoBehaviour
         returnObj.layer = Shared.layerInGame;
         return returnObj;
     }
-    public GameObject Get_Heling()
+    public GameObject Get_Healing()
     {
         objpool = T_ObjPoolManager.Instance.GetPool(Shared.Healing());
         GameObject returnObj = objpool.NewActive(Shared.Healing());

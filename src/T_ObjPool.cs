@@ -21,7 +21,7 @@ public class T_ObjPool : MonoBehaviour
     /**
      * 미리 ObjectPool 만들주기
      */
-    public void ReayPool(GameObject srcObj, int poolNum)
+    public void ReadyPool(GameObject srcObj, int poolNum)
     {
         this.srcObj = srcObj;
         this.poolNum = poolNum;

@@ -19,7 +19,7 @@ public class T_ObjPoolManager : MonoBehaviour
         GameObject poolObj = new GameObject(srcName);
         poolObj.transform.parent = this.transform;
         T_ObjPool pool = poolObj.AddComponent<T_ObjPool>();
-        pool.ReayPool(Resources.Load<GameObject>(srcName), poolnum);
+        pool.ReadyPool(Resources.Load<GameObject>(srcName), poolnum);
         pools[srcName] = pool;
     }
 

@@ -156,7 +156,7 @@ public class ComboTests
         Assert.Empty(scene.Line.mySoldier);
         Assert.False(second.gameObject.activeSelf);
 
-        SoldierColor stray = scene.Game.pool_bundle.GetSoliderColor().GetComponent<SoldierColor>();
+        SoldierColor stray = scene.Game.pool_bundle.GetSoldierColor().GetComponent<SoldierColor>();
         scene.Line.DeadSoldier(stray);
         Assert.False(stray.gameObject.activeSelf);
     }
@@ -183,7 +183,7 @@ public class ComboTests
     {
         BattleScene scene = Helpers.Ready();
         EnemyColor near = Helpers.Enemy(scene, 0, 200), far = Helpers.Enemy(scene, 0, -200);
-        SoldierColor soldier = scene.Game.pool_bundle.GetSoliderColor().GetComponent<SoldierColor>();
+        SoldierColor soldier = scene.Game.pool_bundle.GetSoldierColor().GetComponent<SoldierColor>();
         soldier.transform.localScale = Vector3.one;
         soldier.transform.localPosition = new Vector3(0, 500);
         scene.Run(0.1f);
