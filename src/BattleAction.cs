@@ -213,15 +213,15 @@ public class BattleAction : MonoBehaviour {
 	/// <param name="plusLevel">Plus level.</param>
 	public void S_Red(Vector3 StartPos, int count, bool serveType, int plusLevel) {
 		// Scale is set on every spawn because the object comes from the pool. serveType chooses
-		// SKillServe(count) over SKillAbility(plusLevel).
+		// SkillServe(count) over SkillAbility(plusLevel).
 		GameObject Obj = Singleton<GameManager>.Instance.pool_bundle.GetS_Red ();
 		Obj.transform.position = StartPos;
 		Obj.transform.localScale = new Vector3 (1, 1, 1);
 		Skill SM = Obj.GetComponent<Skill> ();
 		if (!serveType) {
-			SM.SKillAbility (plusLevel);
+			SM.SkillAbility (plusLevel);
 		} else {
-			SM.SKillServe (count);
+			SM.SkillServe (count);
 		}
 	}
 
@@ -238,9 +238,9 @@ public class BattleAction : MonoBehaviour {
 		Obj.transform.localScale = new Vector3 (1, 1, 1);
 		Skill SM = Obj.GetComponent<Skill> ();
 		if (!serveType) {
-			SM.SKillAbility (plusLevel);
+			SM.SkillAbility (plusLevel);
 		} else {
-			SM.SKillServe (count);
+			SM.SkillServe (count);
 		}
 	}
 
@@ -257,9 +257,9 @@ public class BattleAction : MonoBehaviour {
 		Obj.transform.localScale = new Vector3 (1, 1, 1);
 		Skill SM = Obj.GetComponent<Skill> ();
 		if (!serveType) {
-			SM.SKillAbility (plusLevel);
+			SM.SkillAbility (plusLevel);
 		} else {
-			SM.SKillServe (count);
+			SM.SkillServe (count);
 		}
 	}
 

@@ -23,7 +23,7 @@ public class Blue_Ice : Skill {
     }
 
 
-    public override void SKillAbility(int levelCount)
+    public override void SkillAbility(int levelCount)
     {
         range = 30;
         this.levelCount = levelCount;
@@ -38,9 +38,9 @@ public class Blue_Ice : Skill {
         isOrizin = true;
     }
 
-    public override void SKillServe(int _gridCount)
+    public override void SkillServe(int _gridCount)
     {
-        // Sprite size only; the collider radius set by an earlier SKillAbility call is left
+        // Sprite size only; the collider radius set by an earlier SkillAbility call is left
         // unchanged.
         range = 100;
         range += _gridCount * 10;

@@ -26,7 +26,7 @@ public class Green_Poison : Skill {
         StartCoroutine(E_ColSize());
     }
 
-    public override void SKillAbility(int levelCount)
+    public override void SkillAbility(int levelCount)
     {
         range = 30;
         this.levelCount = levelCount;
@@ -48,9 +48,9 @@ public class Green_Poison : Skill {
         _GZ._sprite.height = SkillSize + 30;
     }
 
-    public override void SKillServe(int _gridCount)
+    public override void SkillServe(int _gridCount)
     {
-        Debug.Log("SKillServe");
+        Debug.Log("SkillServe");
         range = 50;
         range += _gridCount * 10;
         gridCount = _gridCount;

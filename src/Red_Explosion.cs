@@ -23,7 +23,7 @@ public class Red_Explosion : Skill {
     }
     
 
-    public override void SKillAbility(int levelCount)
+    public override void SkillAbility(int levelCount)
     {
         range = 30;
         this.levelCount = levelCount;
@@ -37,7 +37,7 @@ public class Red_Explosion : Skill {
         isOrizin = true;
     }
 
-    public override void SKillServe(int _gridCount)
+    public override void SkillServe(int _gridCount)
     {
         // Served variant: radius 5 plus 2 per grid, e.g. 3 grids give 11 and a 33 px sprite.
         range = 5;

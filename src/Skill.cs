@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shared base for coloured skills; isOrizin tells the enemy whether the hit came from SKillAbility
-/// (true) or SKillServe (false).
+/// Shared base for coloured skills; isOrizin tells the enemy whether the hit came from SkillAbility
+/// (true) or SkillServe (false).
 /// </summary>
 public class Skill : MonoBehaviour {
 
@@ -15,10 +15,10 @@ public class Skill : MonoBehaviour {
 
     public AudioSource _audioSource;
 
-    public virtual void SKillAbility(int gridCount)
+    public virtual void SkillAbility(int gridCount)
     {
     }
-    public virtual void SKillServe(int gridCount)
+    public virtual void SkillServe(int gridCount)
     {
     }
 

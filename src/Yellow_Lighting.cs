@@ -20,7 +20,7 @@ public class Yellow_Lighting : Skill {
     /// Range rises by 0.5 per yellow level, up to a +30 cap, so at most 100; e.g. level 40 gives
     /// 90.
     /// </summary>
-    public override void SKillAbility(int gridCount)
+    public override void SkillAbility(int gridCount)
     {
         range = 70;
         float _skillUP = Singleton<GameManager>.Instance.PM.Get_Level(GameManager.BulletColor.yellow) *0.5f;
@@ -33,7 +33,7 @@ public class Yellow_Lighting : Skill {
         _sprite.width = 10;
         isOrizin = true;
     }
-    public override void SKillServe(int _gridCount)
+    public override void SkillServe(int _gridCount)
     {
         range = 20;
         range += _gridCount * 20;
@@ -67,7 +67,7 @@ public class Yellow_Lighting : Skill {
         if (other.gameObject.tag == Shared.Enemy())
         {
             EnemyColor enemy = other.GetComponent<EnemyColor>();
-            // The hit passes gridCount, which only SKillServe sets, where the other skills pass
+            // The hit passes gridCount, which only SkillServe sets, where the other skills pass
             // levelCount.
             enemy.GetAttack(GameManager.BulletColor.yellow, isOrizin, gridCount);
         }

@@ -136,22 +136,22 @@ public class SkillTests
         var blue = scene.Game.pool_bundle.GetS_Blue().GetComponent<Blue_Ice>();
         var yellow = scene.Game.pool_bundle.Get_Lightning().GetComponent<Yellow_Lighting>();
 
-        red.SKillAbility(2);
+        red.SkillAbility(2);
         Assert.Equal((38f, 114, 2), (red.GetComponent<CircleCollider2D>().radius, red._sprite.width, red.levelCount));
-        red.SKillServe(3);
+        red.SkillServe(3);
         Assert.Equal((11f, 33, false), (red.GetComponent<CircleCollider2D>().radius, red._sprite.height, red.isOrizin));
 
-        blue.SKillAbility(0);
+        blue.SkillAbility(0);
         Assert.Equal((33f, 129, 99), (blue.GetComponent<CircleCollider2D>().radius, blue._sprite.width, blue._sprite.height));
-        blue.SKillServe(2);
+        blue.SkillServe(2);
         Assert.Equal((33f, 120, 120), (blue.GetComponent<CircleCollider2D>().radius, blue._sprite.width, blue._sprite.height));
 
-        yellow.SKillAbility(0);
+        yellow.SkillAbility(0);
         Assert.Equal(90, yellow._sprite.height);
         scene.Game.PM.yellow_lv = 100;
-        yellow.SKillAbility(0);
+        yellow.SkillAbility(0);
         Assert.Equal((100, 10), (yellow._sprite.height, yellow._sprite.width));
-        yellow.SKillServe(2);
+        yellow.SkillServe(2);
         Assert.Equal(60, yellow._sprite.height);
     }
 
